@@ -300,10 +300,10 @@ public class GanttChartManager : MonoBehaviour {
         GanttChartDataRow secondRow = secondSlot.DataRowInSlot;
 
         Debug.LogError(String.Format("Attempting to swap {0} to slot {1} containting dataRow {2}", SelectedRow.name, firstSlot.name, firstRow.name));
-        //Second row is given the first slot.
+        //Each row is given the other's slot.
         firstSlot.DataRowInSlot = SelectedRow;
-        firstRow.ContainingSlot = firstSlot;
-        secondSlot.DataRowInSlot = firstFreeSlot.DataRowInSlot;
+        secondSlot.DataRowInSlot = firstRow;
+        firstRow.AssignToSlot(secondSlot);
         SelectedRow.AssignToSlot(firstSlot);
     }
     #endregion

@@ -181,6 +181,7 @@ public class HotSpot : MonoBehaviour, IPointerEnterHandler
         }
 
         HotSpotMapController.ToggleMainInfo(this);
+        Events.Location.LocationViewed(GetComponentInChildren<HotSpotContent>(true).LocationId);
 
         if (_currentCoroutine != null)
         {

@@ -26,11 +26,8 @@ public class ItemSkip : MonoBehaviour
 
     public void AddItemToSkip(ConveyorItem item)
     {
-        // For broken items, OnItemAddedToSkip fires here and again below, so listeners get it
-        // twice.
         if (item.ItemIsBroken && OnBrokenItemFound != null)
         {
-            if (OnItemAddedToSkip != null) OnItemAddedToSkip.Invoke();
             OnBrokenItemFound.Invoke();
         }
 

@@ -35,13 +35,13 @@ public class TabManager : MonoBehaviour
 		var tabNum = PageTabs.IndexOf(resizableTab);
 		var theTab = PageTabs[tabNum];
 
-		theTab.InitOpen();
 		_lastOpenTab = CurrentlyOpenTab;
 		CurrentlyOpenTab = theTab;
 
-		// Reopening the current tab closes it straight after, leaving the closed width and then
-		// the open width set.
+		// The previous tab is closed before this one opens, so reopening the current tab leaves it
+		// open and wide.
 		ClosePreviousTab();
+		theTab.InitOpen();
 
 		theTab.TabLayoutElement.preferredWidth = TabOptions.OpenTabSize;
 	}

@@ -9,6 +9,7 @@ namespace ISeeYouModule1
 	public class ScorePopup : Popup
 	{
 		public GameObject[] Stars;
+		public GameObject PopupContent;
 		public int StarCount;
 
 		public Text HeaderText;
@@ -29,7 +30,7 @@ namespace ISeeYouModule1
 		public void InitPopup(int starCount, string interactionText, string locationText, string gradingText)
 		{
 			StarCount = starCount;
-			// PopupObject is never assigned in this class, so it must already be set.
+			PopupObject = PopupContent;
 			PopupObject.SetActive(true);
 
 			SetStars(starCount);
