@@ -14,7 +14,16 @@ public static class Host
 {
     public static readonly Dictionary<string, Action> Screens = new Dictionary<string, Action>
     {
-        { "factory", FactoryScreen.Build }
+        { "factory", FactoryScreen.Build },
+        { "goals", GoalsScreen.Build },
+        { "gantt", GanttScreen.Build },
+        { "hotspots", HotSpotsScreen.Build },
+        { "office", OfficeScreen.Build },
+        { "messenger", MessengerScreen.Build },
+        { "tabs", TabsScreen.Build },
+        { "quiz", QuizScreen.Build },
+        { "popups", PopupsScreen.Build },
+        { "title", TitleScreen.Build }
     };
 
     private static readonly Dictionary<Text, string> _texts = new Dictionary<Text, string>();
