@@ -43,7 +43,7 @@ public static class Host
     /// </summary>
     public static IEnumerable<string> ButtonNames()
     {
-        var names = Scene.All.Where(gameObject => gameObject.GetComponent<Button>() != null || gameObject.GetComponent<Toggle>() != null)
+        var names = Scene.Screen.Where(gameObject => gameObject.GetComponent<Button>() != null || gameObject.GetComponent<Toggle>() != null)
             .Select(gameObject => gameObject.name).ToList();
         return names.Select((name, i) => names.Count(other => other == name) == 1 ? name : string.Format("{0}#{1}", name, names.Take(i + 1).Count(other => other == name)));
     }

@@ -31,6 +31,14 @@ public static class Scene
     }
 
     /// <summary>
+    /// The objects under the screen's root, without the prefabs.
+    /// </summary>
+    public static IEnumerable<GameObject> Screen
+    {
+        get { return Tree(_roots[0]); }
+    }
+
+    /// <summary>
     /// Destroys whatever was built before, then makes the inactive root of a new screen.
     /// </summary>
     public static GameObject Root(string name)
