@@ -95,7 +95,8 @@ public static class Host
     }
 
     /// <summary>
-    /// Each Text whose text changed, and each named object shown or hidden, since the last call.
+    /// Each Text whose text changed, and each object shown or hidden (the top one where a whole part
+    /// of the screen changes), since the last call.
     /// </summary>
     private static List<string> Changes()
     {
@@ -107,14 +108,29 @@ public static class Host
             if (last != text.text) lines.Add(string.Format("{0}: {1}", text.name, text.text));
             _texts[text] = text.text;
         }
-        foreach (var gameObject in Scene.Named)
+
+        var shown = Scene.Screen.ToDictionary(gameObject => gameObject, gameObject => gameObject.activeInHierarchy);
+        foreach (var gameObject in shown.Keys.Concat(_shown.Keys.Where(gone => !shown.ContainsKey(gone))).ToList())
         {
-            bool last;
-            var shown = gameObject && gameObject.activeInHierarchy;
-            if (_shown.TryGetValue(gameObject, out last) && last != shown) lines.Add(string.Format("{0} {1}", gameObject.name, shown ? "shown" : "hidden"));
-            _shown[gameObject] = shown;
+            if (Changed(gameObject, shown) && (gameObject.transform.parent == null || !Changed(gameObject.transform.parent.gameObject, shown)))
+                lines.Add(string.Format("{0} {1}", gameObject.name, Shown(gameObject, shown) ? "shown" : "hidden"));
         }
+        _shown.Clear();
+        foreach (var pair in shown) _shown[pair.Key] = pair.Value;
         return lines;
+    }
+
+    private static bool Shown(GameObject gameObject, Dictionary<GameObject, bool> shown)
+    {
+        bool isShown;
+        return shown.TryGetValue(gameObject, out isShown) && isShown;
+    }
+
+    private static bool Changed(GameObject gameObject, Dictionary<GameObject, bool> shown)
+    {
+        bool wasShown;
+        _shown.TryGetValue(gameObject, out wasShown);
+        return wasShown != Shown(gameObject, shown);
     }
 
     private static string Click(GameObject gameObject)

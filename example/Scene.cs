@@ -11,16 +11,7 @@ using UnityEngine.UI;
 /// </summary>
 public static class Scene
 {
-    private static readonly Dictionary<string, GameObject> _named = new Dictionary<string, GameObject>();
     private static readonly List<GameObject> _roots = new List<GameObject>();
-
-    /// <summary>
-    /// The objects that the screen named, which the host reports shown or hidden.
-    /// </summary>
-    public static IEnumerable<GameObject> Named
-    {
-        get { return _named.Values; }
-    }
 
     /// <summary>
     /// Every object of the screen, named or made while it runs, inactive ones included.
@@ -44,7 +35,6 @@ public static class Scene
     public static GameObject Root(string name)
     {
         EngineLoop.Reset();
-        _named.Clear();
         _roots.Clear();
         return Holder(name);
     }
@@ -64,7 +54,6 @@ public static class Scene
     {
         var gameObject = new GameObject(name);
         if (parent != null) gameObject.transform.SetParent(parent.transform, false);
-        _named[name] = gameObject;
         return gameObject;
     }
 

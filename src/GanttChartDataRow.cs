@@ -37,7 +37,7 @@ public class GanttChartDataRow : MonoBehaviour, IBeginDragHandler, IDragHandler,
         DescriptionText.text = description;
         DependenciesText.text = string.Join(", ", dependencies);
         TaskDuration = effort;
-        DurationText.text = string.Format("{0} days", effort);
+        DurationText.text = effort.ToString();
         InitDates(startDate, endDate);
     }
 
