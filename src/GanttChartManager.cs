@@ -57,13 +57,14 @@ public class GanttChartManager : MonoBehaviour {
         ActiveWeeks = new List<GanttChartWeek>();
         ActiveBars = new List<GanttChartGraphBar>();
 
+        // Read before InitWeeks, so the first column widens the container by a whole week.
+        _weekWidth = WeekColumnPrefab.GetComponent<LayoutElement>().preferredWidth;
         InitWeeks();
         InitTasks();
 
         // Bar widths and offsets are measured in days, so this must run after InitWeeks has
         // created at least one week column.
         _daySize = ActiveWeeks[0].DaySections[0].DayRectTransform.sizeDelta;
-        _weekWidth = WeekColumnPrefab.GetComponent<LayoutElement>().preferredWidth;
     }
 
     //The List that maintians the order of tasks and doesn't need to be wildly different.
@@ -217,9 +218,9 @@ public class GanttChartManager : MonoBehaviour {
 
         _weekBuffer = activeWeekSection * _weekWidth;
 
-        // Adds a column when a bar would start past the last week; one column is added per call,
-        // so this relies on each bar starting at most one week beyond the last column.
-        if(activeWeekSection > ActiveWeeks.Count -1) {
+        // Adds columns while a bar would start past the last week, so a bar may start several
+        // weeks beyond the last column.
+        while(activeWeekSection > ActiveWeeks.Count -1) {
             Debug.LogError("Should add week");
             AddNewWeekColumn();
         }
@@ -238,8 +239,8 @@ public class GanttChartManager : MonoBehaviour {
             ReorganiseDates();
         }
 
-        if(Input.GetKeyDown(KeyCode.Alpha1)) {
-            // Needs at least three rows in the list; it moves the third row to the front without
+        if(Input.GetKeyDown(KeyCode.Alpha1) && ActiveDataRows.Count > 2) {
+            // Does nothing with fewer than three rows; it moves the third row to the front without
             // recomputing dates.
             GanttChartDataRow checkHolder = ActiveDataRows[2];
             ActiveDataRows.Remove(checkHolder);

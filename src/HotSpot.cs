@@ -219,6 +219,7 @@ public class HotSpot : MonoBehaviour, IPointerEnterHandler
             hotSpotCoroutine = ClosePanelPreview();
         }
         //Starts the coroutine and plays the effect
+        _currentCoroutine = hotSpotCoroutine;
         StartCoroutine(hotSpotCoroutine);
     }
 
@@ -247,6 +248,7 @@ public class HotSpot : MonoBehaviour, IPointerEnterHandler
             hotSpotCoroutine = ClosePanelPreview();
         }
         //Starts the coroutine and plays the effect
+        _currentCoroutine = hotSpotCoroutine;
         StartCoroutine(hotSpotCoroutine);
     }
 }

@@ -46,8 +46,8 @@ public class HotSpotMap : MonoBehaviour
 
     private void Start()
     {
-        // Started in Start so hotspots, which register in their own Start, can be in the list
-        // first.
+        // Hotspots register in their own Start, which may run after this one, so InitHotSpots
+        // waits a frame before it reads the list.
         StartCoroutine(InitHotSpots());
     }
 
@@ -141,6 +141,8 @@ public class HotSpotMap : MonoBehaviour
     //Init of all hotspots.
     private IEnumerator InitHotSpots()
     {
+        yield return null;
+
         //Move all hotspots off screen to begin
         foreach (var mapHotSpot in MapHotSpots)
         {
@@ -152,8 +154,7 @@ public class HotSpotMap : MonoBehaviour
         //play animation and then set the icon to the position that its defined as
         foreach (var mapHotSpot in MapHotSpots)
         {
-            // Fly-ins are started 0.1 s apart, giving a cascade. Only hotspots that have
-            // registered by this point are moved.
+            // Fly-ins are started 0.1 s apart, giving a cascade.
             StartCoroutine(FlyIn(mapHotSpot.HotSpotAnimator, mapHotSpot.HotSpotIcon, mapHotSpot.PositionOnMap));
             yield return new WaitForSeconds(0.1f);
         }

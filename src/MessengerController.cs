@@ -99,8 +99,11 @@ public class MessengerController : MonoBehaviour
 		}
 		else
 		{
-			// Closing reads ActiveConversation, so it must be set before the panel is closed.
-			ActiveConversation.ContactBio.SetActive(false);
+			// With no contact picked yet (T pressed first) there is no bio to hide.
+			if (ActiveConversation != null)
+			{
+				ActiveConversation.ContactBio.SetActive(false);
+			}
 			from = Options.BioWindowOpen;
 			to = Options.BioWindowClose;
 		}
@@ -118,7 +121,7 @@ public class MessengerController : MonoBehaviour
 		{
 			ContactsPanel.SetActive(true);
 		}
-		else
+		else if (ActiveConversation != null)
 		{
 			ActiveConversation.ContactBio.SetActive(true);
 		}

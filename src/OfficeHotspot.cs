@@ -99,21 +99,23 @@ public class OfficeHotspot : MonoBehaviour
 		// Closes every other hotspot before this one flips its own state.
 		MapController.ToggleActiveHotSpot(this);
 		_displayingPreview = !_displayingPreview;
-		var method = _displayingPreview ? OpenPanelPreview() : ClosePanelPreview();
+		if (_currentCoroutine != null) StopCoroutine(_currentCoroutine);
+		_currentCoroutine = _displayingPreview ? OpenPanelPreview() : ClosePanelPreview();
 
-		StartCoroutine(method);
+		StartCoroutine(_currentCoroutine);
 	}
 
 	/// <summary>
 	/// Sets the state outright and always restarts an animation, even if it is already in that
-	/// state.
+	/// state; a running one is stopped first, so an open never finishes over a close.
 	/// </summary>
 	public void ToggleHotspot(bool toggleTo)
 	{
 		_displayingPreview = toggleTo;
-		var method = _displayingPreview ? OpenPanelPreview() : ClosePanelPreview();
+		if (_currentCoroutine != null) StopCoroutine(_currentCoroutine);
+		_currentCoroutine = _displayingPreview ? OpenPanelPreview() : ClosePanelPreview();
 
-		StartCoroutine(method);
+		StartCoroutine(_currentCoroutine);
 	}
 }
 

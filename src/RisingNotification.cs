@@ -29,8 +29,10 @@ public class RisingNotification : MonoBehaviour
         float i = 0.0f;
         float rate = 1.0f / TransitionTime;
 
-        // The fade lasts 2 seconds whatever TransitionTime is, so the text may despawn before it
-        // fully fades.
+        // A pooled notification keeps the alpha its last fade left, so it is made opaque again
+        // first. The fade lasts 2 seconds whatever TransitionTime is, so the text may despawn
+        // before it fully fades.
+        WasteText.CrossFadeAlpha(1.0f, 0.0f, false);
         WasteText.CrossFadeAlpha(0.0f, 2, false);
 
         while (i < 1.0f)

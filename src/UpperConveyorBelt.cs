@@ -61,7 +61,8 @@ public class UpperConveyorBelt : ConveyorBelt
             Debug.LogError("BASE SAYS YES");
             // Animates to the packaging slot, then hands the item to the lower belt when the
             // animation finishes.
-            StartCoroutine(MoveItem(ActiveItem, LowerConveyorPackagingSlot, TransitionToLowerConveyor));
+            var leavingItem = ActiveItem;
+            StartCoroutine(MoveItem(leavingItem, LowerConveyorPackagingSlot, () => TransitionToLowerConveyor(leavingItem)));
         }
         else
         {
@@ -72,11 +73,10 @@ public class UpperConveyorBelt : ConveyorBelt
     }
 
     /// <summary>
-    /// Uses ActiveItem, which may have been overwritten if another removal ran during the
-    /// animation.
+    /// Hands the item that has finished its animation to the lower belt.
     /// </summary>
-    public void TransitionToLowerConveyor()
+    public void TransitionToLowerConveyor(ConveyorItem leavingItem)
     {
-        ConveyorManager.TransitionToLowerConveyor(ActiveItem);
+        ConveyorManager.TransitionToLowerConveyor(leavingItem);
     }
 }

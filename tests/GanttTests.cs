@@ -56,6 +56,7 @@ public class GanttTests
 
         var weeks = _manager.ActiveWeeks;
         Assert.Equal(10, weeks.Count);
+        Assert.Equal(210f * 10, _manager.WeekColumnContainer.sizeDelta.x);
         for (int i = 1; i < 10; i++)
         {
             Assert.Equal(weeks[i - 1].WeekBeginning.AddDays(7).ToString("dd/MM/yyyy"), weeks[i].Date.text);
@@ -67,6 +68,26 @@ public class GanttTests
             var day = (int)first.DayOfWeek + (_manager.ActiveDataRows[i].StartDate - first).Days;
             Assert.Equal(30f * day, _manager.ActiveBars[i].BarRectTransform.anchoredPosition.x);
         }
+    }
+
+    [Fact]
+    public void ABarStartingWeeksPastTheLastColumnGetsTheColumnsBetween()
+    {
+        var taskA = GanttChartTaskList.TaskList[ETaskIDs.TaskA];
+        GanttChartTaskList.TaskList[ETaskIDs.TaskA] = new GanttChartTask(ETaskIDs.TaskA, taskA.TaskDescription, 15, taskA.TaskDependancies);
+        try
+        {
+            Keys("T", 2);
+            Host.Run("key Y");
+        }
+        finally
+        {
+            GanttChartTaskList.TaskList[ETaskIDs.TaskA] = taskA;
+        }
+
+        var day = (int)_manager.ActiveDataRows[0].StartDate.DayOfWeek + 15;
+        Assert.Equal(day / 7 + 1, _manager.ActiveWeeks.Count);
+        Assert.Equal(30f * day, _manager.ActiveBars[1].BarRectTransform.anchoredPosition.x);
     }
 
     [Fact]

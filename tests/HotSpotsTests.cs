@@ -124,4 +124,16 @@ public class OfficeHotSpotsTests
         Assert.True(Shown("MeetingRoomScreen"));
         Assert.False(Shown("ReceptionScreen"));
     }
+
+    [Fact]
+    public void ClickingAHotspotWhileAnotherOpensLeavesThatOneClosed()
+    {
+        Scene.Find<OfficeHotspot>("ReceptionSpot").Options.ExpandTime = 0.2f;
+        Scene.Find<OfficeHotspot>("MeetingRoomSpot").HotspotClicked();
+        Host.Run("wait 0.3");
+        Host.Run("click ReceptionSpot");
+
+        Assert.False(Shown("MeetingRoomPeekContent"));
+        Assert.True(Shown("ReceptionPeekContent"));
+    }
 }

@@ -36,6 +36,19 @@ public class MessengerTests
         Assert.Equal(controller.Options.SelectedColor, Scene.Find<Image>("ContactB").color);
         Assert.Equal(0, controller.MessageContainer.childCount);
     }
+
+    [Fact]
+    public void TBeforeAnyContactSlidesTheEmptyPanelOpenAndBack()
+    {
+        var controller = Scene.Find<MessengerController>("MessengerController");
+        Host.Run("key T");
+        Assert.Equal(controller.Options.BioWindowOpen, controller.BioPanel.sizeDelta);
+
+        Host.Run("key T");
+        Assert.True(Scene.Find("ContactsPanel").activeSelf);
+        Host.Run("click ContactA");
+        Assert.True(Scene.Find("BioA").activeSelf);
+    }
 }
 
 public class TabsTests
