@@ -86,12 +86,12 @@ public class GanttChartManager : MonoBehaviour {
     #region AddNew
     private void AddNewDataRow(ETaskIDs taskId) {
         GanttChartTask currentTask = GanttChartTaskList.TaskList[taskId];
-        GameObject newRow = (GameObject)GameObject.Instantiate(DataRowPrefab, Vector3.zero, Quaternion.identity);
+        GameObject newRow = GameObject.Instantiate(DataRowPrefab, Vector3.zero, Quaternion.identity);
         GanttChartDataRow newRowObject = newRow.GetComponent<GanttChartDataRow>();
         newRow.transform.SetParent(DataRowContainer, false);
-        newRow.name = String.Format("DataRow - " + taskId, new object[] { });
-        DateTime startDate = new DateTime();
-        DateTime endDate = new DateTime();
+        newRow.name = String.Format("DataRow - {0}", taskId);
+        DateTime startDate;
+        DateTime endDate;
 
         newRowObject.GanntManager = this;
 
@@ -117,7 +117,7 @@ public class GanttChartManager : MonoBehaviour {
     }
 
     private void AddNewWeekColumn() {
-        GameObject newWeek = (GameObject)GameObject.Instantiate(WeekColumnPrefab, Vector3.zero, Quaternion.identity);
+        GameObject newWeek = GameObject.Instantiate(WeekColumnPrefab, Vector3.zero, Quaternion.identity);
         GanttChartWeek newWeekObject = newWeek.GetComponent<GanttChartWeek>();
         newWeek.transform.SetParent(WeekColumnContainer, false);
 
@@ -143,11 +143,11 @@ public class GanttChartManager : MonoBehaviour {
     }
 
     private void AddGanttGraphBar(DateTime barStartDate, RectTransform dataRowRectTransform, int taskLength) {
-        GameObject newBar = (GameObject)GameObject.Instantiate(GanttGraphBarPrefab, Vector3.zero, Quaternion.identity);
+        GameObject newBar = GameObject.Instantiate(GanttGraphBarPrefab, Vector3.zero, Quaternion.identity);
         GanttChartGraphBar newBarObject = newBar.GetComponent<GanttChartGraphBar>();
         newBar.transform.SetParent(GraphBarContainer, false);
     
-        GanttChartWeek activeWeek = new GanttChartWeek();
+        GanttChartWeek activeWeek;
 
         if(_barCount == 0) {
             activeWeek = ActiveWeeks[0];

@@ -88,8 +88,8 @@ public class MessengerController : MonoBehaviour
 		float i = 0;
 		// A BioTransitionTime of zero makes the rate infinite, so the first step reaches the end.
 		float rate = 1/Options.BioTransitionTime;
-		Vector2 from = new Vector2();
-		Vector2 to = new Vector2();
+		Vector2 from;
+		Vector2 to;
 
 		if (_conversationOpen)
 		{

@@ -32,7 +32,7 @@ public class MultipleChoiceQuestion : MonoBehaviour {
         _possibleAnswers = new List<MultipleChoiceAnswer>();
 
         foreach (string text in QuestionAnswers) {
-            GameObject newAnswerObject = (GameObject)GameObject.Instantiate(AnswerPrefab, Vector3.zero, Quaternion.identity);
+            GameObject newAnswerObject = GameObject.Instantiate(AnswerPrefab, Vector3.zero, Quaternion.identity);
             MultipleChoiceAnswer newAnswer = newAnswerObject.GetComponent<MultipleChoiceAnswer>();
             
             //Set text
