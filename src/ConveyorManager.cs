@@ -162,9 +162,7 @@ public class ConveyorManager : MonoBehaviour
         {
             // UpperConveyorBelt.ConveyorCanMove always returns true, so this loop never blocks the
             // upper belt.
-            bool moveUpperConveyor = UpperBelt.ConveyorCanMove(i);
-
-            if (!moveUpperConveyor)
+            if (!UpperBelt.ConveyorCanMove(i))
             {
                 return false;
             }
@@ -177,9 +175,7 @@ public class ConveyorManager : MonoBehaviour
     {
         foreach (var i in LowerBelt.ActiveConveyorItems)
         {
-            bool moveLowerConveyor = LowerBelt.ConveyorCanMove(i);
-
-            if (!moveLowerConveyor)
+            if (!LowerBelt.ConveyorCanMove(i))
             {
                 // Only the first blocking item reports an error, and the loop stops there.
                 DisplayErrorMessage(i.ItemType);

@@ -68,7 +68,7 @@ public class CuttingMachine : ConveyorMachine
 
         if (cuttingMachineGoodCutLength == length)
         {
-            var notificationText = string.Format("Perfect Cut!");
+            var notificationText = "Perfect Cut!";
 
             InitNewNotification(notificationText);
         }

@@ -284,21 +284,19 @@ public class GanttChartManager : MonoBehaviour {
     }
 
     public void SwitchPriority() {
-        GanttChartDataSlot firstFreeSlot = DataSlots.FirstOrDefault((slot) => { return slot.HoveringOver && slot.DataRowInSlot != null; });
+        GanttChartDataSlot firstSlot = DataSlots.FirstOrDefault((slot) => { return slot.HoveringOver && slot.DataRowInSlot != null; });
 
-        if(firstFreeSlot == null) {
+        if(firstSlot == null) {
             Debug.LogError("No slot found.");
             //Send it back to where it were!
             AssignToBase();
             return;
         }
 
-        // The slot being hovered, which already holds a row, and the slot the dragged row came
-        // from.
-        GanttChartDataSlot firstSlot = firstFreeSlot;
-        GanttChartDataRow firstRow = firstFreeSlot.DataRowInSlot;
+        // firstSlot is the slot being hovered, which already holds a row; secondSlot is the one the
+        // dragged row came from.
+        GanttChartDataRow firstRow = firstSlot.DataRowInSlot;
         GanttChartDataSlot secondSlot = SelectedRow.ContainingSlot;
-        GanttChartDataRow secondRow = secondSlot.DataRowInSlot;
 
         Debug.LogError(String.Format("Attempting to swap {0} to slot {1} containting dataRow {2}", SelectedRow.name, firstSlot.name, firstRow.name));
         //Each row is given the other's slot.

@@ -211,8 +211,7 @@ public class HotSpot : MonoBehaviour, IPointerEnterHandler
         IEnumerator hotSpotCoroutine;
         if (_displayingPreview)
         {
-            var openPanelCoroutine = OpenPanelPreview();
-            hotSpotCoroutine = openPanelCoroutine;
+            hotSpotCoroutine = OpenPanelPreview();
         }
         else
         {
@@ -240,8 +239,7 @@ public class HotSpot : MonoBehaviour, IPointerEnterHandler
         IEnumerator hotSpotCoroutine;
         if (_displayingPreview)
         {
-            var openPanelCoroutine = OpenPanelPreview();
-            hotSpotCoroutine = openPanelCoroutine;
+            hotSpotCoroutine = OpenPanelPreview();
         }
         else
         {

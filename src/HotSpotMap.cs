@@ -66,8 +66,7 @@ public class HotSpotMap : MonoBehaviour
         IEnumerator hotSpotPanelCoroutine;
         if (MainPanelOpen)
         {
-            var openMapHotSpotCoroutine = OpenMainInfoPanel();
-            hotSpotPanelCoroutine = openMapHotSpotCoroutine;
+            hotSpotPanelCoroutine = OpenMainInfoPanel();
         }
         else
         {
@@ -111,7 +110,7 @@ public class HotSpotMap : MonoBehaviour
 
             //this method is currently used for adding an ease into smooth effect when lerping the Vector2 values
             float stepRate = HotSpotMapOptions.SetTimeStep(i, 1.0f);
-            MainInfoPanel.sizeDelta = Vector2.Lerp(_closedMainPanelSize, new Vector2(HotSpotMapOptions.WindowSize.x, HotSpotMapOptions.WindowSize.y), stepRate);
+            MainInfoPanel.sizeDelta = Vector2.Lerp(_closedMainPanelSize, HotSpotMapOptions.WindowSize, stepRate);
             yield return new WaitForEndOfFrame();
         }
         // The close animation starts from this saved size; closing before any open has finished

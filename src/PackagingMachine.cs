@@ -68,8 +68,7 @@ public class PackagingMachine : ConveyorMachine
         if (FilledSlots == 0 || LowerBelt.ActiveConveyorItems.FirstOrDefault(item => item.ConveyorPosition == MachineSlot))
             return;
 
-        bool isBrokenMaterial = ContainsBrokenMaterial();
-        SetupRefinedItem(isBrokenMaterial);
+        SetupRefinedItem(ContainsBrokenMaterial());
 
         // Emptied after SetupRefinedItem has read the broken state and weight.
         EmptySlots();
