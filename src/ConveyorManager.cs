@@ -25,7 +25,7 @@ public class ConveyorManager : MonoBehaviour
     public float LowerConveyorWeight;
 
     // The chance of broken metal spawning, lowered once the first broken metal has spawned
-    private int _brokenMatPercentageChange = 100; 
+    private int _brokenMatPercentageChance = 100; 
     private int _currentMatsCounter;
 
     // The min amount of mats that can spawn before broken metal can
@@ -113,14 +113,14 @@ public class ConveyorManager : MonoBehaviour
         // Broken metal needs the roll to pass, more than two mats already added, and fewer than
         // three broken ones so far. With a 100 percent chance, the third metal added (counter 2
         // fails, counter 3 passes) is the first broken one at the earliest.
-        if (RandomNumberGenerator.RequestProbablityCheck(_brokenMatPercentageChange) && _currentMatsCounter > _minMatsCounter && _currentBrokenMatsCounter < _maxBrokenMats)
+        if (RandomNumberGenerator.RequestProbablityCheck(_brokenMatPercentageChance) && _currentMatsCounter > _minMatsCounter && _currentBrokenMatsCounter < _maxBrokenMats)
         {
             _currentBrokenMatsCounter++;
             // Only the first broken spawn lowers the chance, so later ones become rare rather than
             // certain.
             if (_currentBrokenMatsCounter == 1)
             {
-                _brokenMatPercentageChange = 15;
+                _brokenMatPercentageChance = 15;
             }
             LowerBelt.AddItemToBelt(EItemTypes.RawMaterialBrokenMetal);
         }
@@ -158,11 +158,11 @@ public class ConveyorManager : MonoBehaviour
 
     private bool CanMoveUpperBelt()
     {
-        foreach (var i in UpperBelt.ActiveConveyorItems)
+        foreach (var item in UpperBelt.ActiveConveyorItems)
         {
             // UpperConveyorBelt.ConveyorCanMove always returns true, so this loop never blocks the
             // upper belt.
-            if (!UpperBelt.ConveyorCanMove(i))
+            if (!UpperBelt.ConveyorCanMove(item))
             {
                 return false;
             }
@@ -173,12 +173,12 @@ public class ConveyorManager : MonoBehaviour
 
     private bool CanMoveLowerBelt()
     {
-        foreach (var i in LowerBelt.ActiveConveyorItems)
+        foreach (var item in LowerBelt.ActiveConveyorItems)
         {
-            if (!LowerBelt.ConveyorCanMove(i))
+            if (!LowerBelt.ConveyorCanMove(item))
             {
                 // Only the first blocking item reports an error, and the loop stops there.
-                DisplayErrorMessage(i.ItemType);
+                DisplayErrorMessage(item.ItemType);
                 return false;
             }
         }

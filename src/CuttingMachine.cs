@@ -41,7 +41,7 @@ public class CuttingMachine : ConveyorMachine
 
         // Maps each piece size back to its divisor. Sizes that come out equal, such as weight 0
         // giving 0 for all three, would throw a duplicate-key error, hence the guard above.
-        var divisorText = new Dictionary<float, int>
+        var divisorOfPieceSize = new Dictionary<float, int>
         {
             {threeStep, 3},
             {sixStep, 6},
@@ -52,16 +52,16 @@ public class CuttingMachine : ConveyorMachine
 
         // Keeps only divisors that give whole pieces. Example: weight 9 keeps 3 and 1, but not
         // 1.5.
-        var smallestWholeNumber = divisorValues
+        var wholePieceSizes = divisorValues
             .Where(weight => weight%1f == 0)
             .Select(weight => (int)weight)
             .ToList();
 
         // Min throws if no divisor divides evenly, so weights must be multiples of 3. The smallest
         // piece size maps back to the largest divisor, which is the "perfect" cut.
-        int smallestNum = smallestWholeNumber.Min();
+        int smallestPieceSize = wholePieceSizes.Min();
 
-        int cuttingMachineGoodCutLength = divisorText[smallestNum];
+        int cuttingMachineGoodCutLength = divisorOfPieceSize[smallestPieceSize];
 
         // Set before the operate/discard step below, which may read it.
         MachineWaste = waste;

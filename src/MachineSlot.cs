@@ -12,13 +12,13 @@ public class MachineSlot : MonoBehaviour
     public ConveyorItem ContainedItem;
     public int SlotWeight;
 
-    public void FillSlot(ConveyorItem itemType)
+    public void FillSlot(ConveyorItem item)
     {
         // SlotIsFull also drives the FullSlot visual, so the two always match.
         SlotIsFull = true;
-        ContainedItem = itemType;
-        ContainedItemType = itemType.ItemType;
-        SlotWeight = itemType.ItemWeight;
+        ContainedItem = item;
+        ContainedItemType = item.ItemType;
+        SlotWeight = item.ItemWeight;
         FullSlot.SetActive(SlotIsFull);
     }
 

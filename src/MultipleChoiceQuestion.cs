@@ -48,10 +48,10 @@ public class MultipleChoiceQuestion : MonoBehaviour {
 
     public void ConfirmSelection() {
         // Throws if no toggle is on, since the result is read without a check.
-        MultipleChoiceAnswer correctAnswer = _possibleAnswers.FirstOrDefault((answer) => { return answer.ChoiceToggle.isOn; });
+        MultipleChoiceAnswer selectedAnswer = _possibleAnswers.FirstOrDefault((answer) => { return answer.ChoiceToggle.isOn; });
         // The index is found by matching text, so duplicate answer strings always give the first
         // match.
-        SelectedAnswerIndex = QuestionAnswers.IndexOf(correctAnswer.AnswerText.text);
-        Debug.LogError(String.Format("Selected answer is {0}", correctAnswer.AnswerText.text));
+        SelectedAnswerIndex = QuestionAnswers.IndexOf(selectedAnswer.AnswerText.text);
+        Debug.LogError(String.Format("Selected answer is {0}", selectedAnswer.AnswerText.text));
     }
 }

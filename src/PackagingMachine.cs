@@ -28,9 +28,9 @@ public class PackagingMachine : ConveyorMachine
         {
             // A single cardboard item fills every empty base slot at once, and each one adds to
             // FilledSlots.
-            foreach (var i in MachineSlots.Where(x => !x.SlotIsFull))
+            foreach (var slot in MachineSlots.Where(x => !x.SlotIsFull))
             {
-                i.FillSlot(itemToFillSlot);
+                slot.FillSlot(itemToFillSlot);
                 FilledSlots += 1;
             }
         }

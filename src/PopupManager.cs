@@ -21,7 +21,7 @@ public class PopupManager : MonoBehaviour
 	/// </summary>
 	private void TogglePopup(EPopupTypes type)
 	{
-		var popup = Popups.First(popup1 => popup1.PopupType == type);
+		var popup = Popups.First(candidate => candidate.PopupType == type);
 
 		popup.ShowPopup();
 	}
