@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Button = UnityEngine.UI.Button;
 
 /// <summary>
 /// Shows a factory error message whenever an error event is raised.
