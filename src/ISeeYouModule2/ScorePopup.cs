@@ -40,7 +40,7 @@ namespace ISeeYouModule2
 			// The popup type is set only when the event fires, so PopupManager cannot find this
 			// popup before then.
 			PopupType = EPopupTypes.Scoring;
-			HeaderText.text = "SCORE (RESULTS)";
+			HeaderText.text = Strings.PopupTextStrings.ScoreHeader;
 			IntroText.text = introText;
 			ConversationText.text = conversationText;
 			GoalSelectionText.text = goalSelectionText;

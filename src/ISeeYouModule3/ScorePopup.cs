@@ -38,7 +38,7 @@ namespace ISeeYouModule3
 
 			// The type is assigned only once the event has fired.
 			PopupType = EPopupTypes.Scoring;
-			HeaderText.text = "SCORE (RESULTS)";
+			HeaderText.text = Strings.PopupTextStrings.ScoreHeader;
 			ProductText.text = productText;
 			WasteText.text = wasteText;
 			RepairText.text = repairText;
